@@ -11,7 +11,7 @@ namespace ColorfulDiskCleanDeskTop
     {
         /// <summary>
         /// This method chooses the first window. A missing or empty stored key skips validation and
-        /// shows Purchasing.
+        /// shows Purchasing, the activation window InputKey.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -22,14 +22,14 @@ namespace ColorfulDiskCleanDeskTop
                 String name = Config.UserName;
                 if (null == pwd || pwd == "")
                 {
-                    Purchasing purchasing = new Purchasing();
+                    InputKey purchasing = new InputKey();
 
                     purchasing.Show();
 
                 }
                 else
                 {
-                    // A stored key that does not validate also shows Purchasing instead of the
+                    // A stored key that does not validate also shows Purchasing (InputKey) instead of the
                     // main window.
                     if (Register.IsValid(name, pwd, "AUTHORIZATION_CODE_PLACEHOLDER"))
                     {
@@ -42,7 +42,7 @@ namespace ColorfulDiskCleanDeskTop
                     }
                     else
                     {
-                        Purchasing purchasing = new Purchasing();
+                        InputKey purchasing = new InputKey();
 
                         purchasing.Show();
 

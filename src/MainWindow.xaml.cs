@@ -293,6 +293,7 @@ namespace ColorfulDiskCleanDeskTop
             if (0 != DeleteItemList.Count)//用于listview显示remove
             {
                 DeleteItemList.Clear();
+                DragItemsList.Clear();
             }
             ItemListView.DataContext = null;
             //显示文件树清除
@@ -393,6 +394,7 @@ namespace ColorfulDiskCleanDeskTop
                     item.setRePath(fileName);
                     item.setSize(fileSize);
                     item.setIsDir(false);
+                    item.setLayersCount(count);
                     item.setColor(0xa9, 0xa9, 0xa9);
                     folderItem.AddChildren(item);
                 }
@@ -408,6 +410,7 @@ namespace ColorfulDiskCleanDeskTop
                     String dirName = "\\" + dir.Name;
                     folderItem.AddChildren(item);
                     item.setIsDir(true);
+                    item.setLayersCount(count);
                     item.setRePath(dirName);
                     item.setColor(0x00, 0xe3, 0xc0);
                     double doubleSize2 = createItemTree(dir, item, count + 1);
