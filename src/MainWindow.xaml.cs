@@ -123,6 +123,10 @@ namespace ColorfulDiskCleanDeskTop
             // Runs on the UI thread, where the finished tree can be drawn.
             if (e.Error != null)
             {
+                // A failed scan ends the scan too, so the next click can start a new one.
+                IsScanning = false;
+                IsCancelBackWork = false;
+                MessageBox.Show(e.Error.Message, "Warn", MessageBoxButton.OK);
             }
             else if (e.Cancelled)
             {
@@ -1464,6 +1468,10 @@ namespace ColorfulDiskCleanDeskTop
             {
                 textBlockToSize.Margin = new Thickness(-20, -10, 0, 0);
             }
+            // Removed first, so each redraw leaves the label with one handler per event.
+            textBlockToSize.MouseEnter -= new MouseEventHandler(gotFocus_TextBlock);
+            textBlockToSize.MouseLeave -= new MouseEventHandler(lostFocus_TextBlock);
+            textBlockToSize.MouseDown -= new MouseButtonEventHandler(press_TextBlock);
             textBlockToSize.MouseEnter += new MouseEventHandler(gotFocus_TextBlock);
             textBlockToSize.MouseLeave += new MouseEventHandler(lostFocus_TextBlock);
             textBlockToSize.MouseDown += new MouseButtonEventHandler(press_TextBlock);
@@ -1769,6 +1777,7 @@ namespace ColorfulDiskCleanDeskTop
                             String op = AppDomain.CurrentDomain.BaseDirectory;
                             op += "Assets\\ellipseAnimation.gif";
                             myanimation.DataContext = op;
+                            List<Item> failedItems = new List<Item>();
                             foreach (Item it in DragItemsList)
                             {
 
@@ -1779,8 +1788,8 @@ namespace ColorfulDiskCleanDeskTop
                                     {
                                         // Exists checks skip items that are already gone, and the
                                         // recursive delete removes a folder with its contents.
-                                        // Only UnauthorizedAccessException is absorbed, so an item
-                                        // refused for that reason does not stop the rest.
+                                        // An item refused with UnauthorizedAccessException or
+                                        // IOException does not stop the rest and stays queued.
                                         if (Directory.Exists(fullName))
                                         {
                                             Directory.Delete(fullName, true);
@@ -1797,15 +1806,26 @@ namespace ColorfulDiskCleanDeskTop
                                 }
                                 catch (System.UnauthorizedAccessException)
                                 {
+                                    failedItems.Add(it);
+                                }
+                                catch (IOException)
+                                {
+                                    failedItems.Add(it);
                                 }
 
                             }
 
                             //清空删除容器
-                            int length = DragItemsList.Count;
-                            DragItemsList.Clear();
-                            DeleteItemList.Clear();
-                            showDeleteList.DataContext = null;
+                            int length = DragItemsList.Count - failedItems.Count;
+                            for (int n = DragItemsList.Count - 1; n >= 0; n--)
+                            {
+                                if (!failedItems.Contains(DragItemsList[n]))
+                                {
+                                    DragItemsList.RemoveAt(n);
+                                    DeleteItemList.RemoveAt(n);
+                                }
+                            }
+                            showDeleteList.DataContext = DeleteItemList;
                             if (1 == length)
                             {
                                 showFilesName.Text = "Delete complete,You had deleted " + length + "file or folder";
@@ -1815,6 +1835,10 @@ namespace ColorfulDiskCleanDeskTop
                                 showFilesName.Text = "Delete complete, You had deleted " + length + " files or folders";
                             }
                             ellipse.Visibility = System.Windows.Visibility.Visible;
+                            if (0 != failedItems.Count)
+                            {
+                                MessageBox.Show(failedItems.Count + " files or folders could not be deleted and stay in the container", "Warn", MessageBoxButton.OK);
+                            }
                         }
                     }
                 }
