@@ -11,7 +11,7 @@ namespace ColorfulDiskCleanDeskTop
     {
         /// <summary>
         /// This method chooses the first window. A missing or empty stored key skips validation and
-        /// shows Purchasing, the activation window InputKey.
+        /// shows the activation window InputKey.
         /// </summary>
         protected override void OnStartup(StartupEventArgs e)
         {
@@ -22,14 +22,14 @@ namespace ColorfulDiskCleanDeskTop
                 String name = Config.UserName;
                 if (null == pwd || pwd == "")
                 {
-                    InputKey purchasing = new InputKey();
+                    InputKey inputKey = new InputKey();
 
-                    purchasing.Show();
+                    inputKey.Show();
 
                 }
                 else
                 {
-                    // A stored key that does not validate also shows Purchasing (InputKey) instead of the
+                    // A stored key that does not validate also shows InputKey instead of the
                     // main window.
                     if (Register.IsValid(name, pwd, "AUTHORIZATION_CODE_PLACEHOLDER"))
                     {
@@ -42,9 +42,9 @@ namespace ColorfulDiskCleanDeskTop
                     }
                     else
                     {
-                        InputKey purchasing = new InputKey();
+                        InputKey inputKey = new InputKey();
 
-                        purchasing.Show();
+                        inputKey.Show();
 
                     }
 
