@@ -178,7 +178,7 @@ namespace ColorfulDiskCleanDeskTop
         public void quickSort(int left,int right) 
         {
             Stack<int> stack = new Stack<int>();  
-            int i, j, t;              
+            int i, j;              
             double temp;          
 
             while (true) 
@@ -231,8 +231,8 @@ namespace ColorfulDiskCleanDeskTop
                     } 
                     if (stack.Count == 0) 
                         break;            
-                    right = (int)stack.Pop();  
-                    left = (int)stack.Pop();
+                    right = stack.Pop();  
+                    left = stack.Pop();
                 } 
                  else 
                     break;
