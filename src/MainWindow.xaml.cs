@@ -493,9 +493,8 @@ namespace ColorfulDiskCleanDeskTop
                     if (1 == Item.getChildren().Count && 0 == angleStart && 360 == angleEnd)
                     {
                         //project this folder on full circle
-                        foreach (Item temp in Item.getChildren())
+                        foreach (Item newItem in Item.getChildren())
                         {
-                            Item newItem = temp;
                             if (newItem.getIsDir())
                             {
                                 newItem.setColor(0x00, 0xe3, 0xc0);
@@ -517,9 +516,8 @@ namespace ColorfulDiskCleanDeskTop
                     }
                     else
                     {
-                        foreach (Item temp in Item.getChildren())
+                        foreach (Item newItem in Item.getChildren())
                         {
-                            Item newItem = temp;
                             double doubleSize = newItem.getSize();
                             double tempSize = newItem.getparent().getSize();
 
@@ -978,11 +976,8 @@ namespace ColorfulDiskCleanDeskTop
                     else //文件不变
                     {
                         ItemListView.DataContext = null;
-                        Console.WriteLine("hello");
                         showItemFullPath.DataContext = getItemFullPath(item);
-                        Console.WriteLine("world");
                         showItemSize.DataContext = sizesToString(item.getSize());
-                        Console.WriteLine("hshs");
                     }
                 }
 
@@ -1111,15 +1106,7 @@ namespace ColorfulDiskCleanDeskTop
 
             // A new Storyboard is made on each hover. lostFocus_MyPath stops whichever one is
             // current, which clears the animated Opacity.
-            if (null == StoryBoard)
-            {
-                StoryBoard = new Storyboard();
-            }
-            else
-            {
-                StoryBoard = null;
-                StoryBoard = new Storyboard(); ;
-            }
+            StoryBoard = new Storyboard();
 
             DoubleAnimation da = new DoubleAnimation();//用于创建Double动画对象
            
@@ -1156,9 +1143,8 @@ namespace ColorfulDiskCleanDeskTop
                 if (10 <= storeData.Collection.Count())
                 {
                     int i = 0;
-                    foreach (Object obj in storeData.Collection)
+                    foreach (viewItem vi in storeData.Collection)
                     {
-                        viewItem vi = (viewItem)obj;
                         if (10 == i)
                         {
                             viewItem viewI = new viewItem();
@@ -1194,9 +1180,8 @@ namespace ColorfulDiskCleanDeskTop
                 if (10 <= storeData.Collection.Count())
                 {
                     int i = 0;
-                    foreach (Object obj in storeData.Collection)
+                    foreach (viewItem vi in storeData.Collection)
                     {
-                        viewItem vi = (viewItem)obj;
                         if (10 == i)
                         {
                             viewItem viewI = new viewItem();
@@ -1231,8 +1216,6 @@ namespace ColorfulDiskCleanDeskTop
         /// <param name="e"></param>
         private void lostFocus_MyPath(object sender, MouseEventArgs e)
         {
-            Path thisPath = sender as Path;
-            
             if (this.Cursor == Cursors.Hand)
             {
                 this.Cursor = Cursors.Arrow;
@@ -1892,8 +1875,7 @@ namespace ColorfulDiskCleanDeskTop
                     m_IsDraging = true;
                     DataObject data = new DataObject(typeof(System.Collections.IList),
                                         _listView.SelectedItem);
-                    DragDropEffects _dragDropEffects = DragDrop.DoDragDrop(_listView, data,
-                        DragDropEffects.Copy);
+                    DragDrop.DoDragDrop(_listView, data, DragDropEffects.Copy);
                 }
             }
         }
@@ -2004,8 +1986,6 @@ namespace ColorfulDiskCleanDeskTop
                             nameStr = it.getRePath().Substring(1, it.getRePath().Length - 1);
                             if (name == nameStr)
                             {
-                                double doubleSize;
-                                String showSize;
                                 // items[0] is the folder being shown. A name match on that first
                                 // entry is skipped so that only children are opened.
                                 if (0 == i)
@@ -2014,8 +1994,6 @@ namespace ColorfulDiskCleanDeskTop
                                     i++;
                                     continue;
                                 }
-                                doubleSize = it.getSize();
-                                showSize = sizesToString(doubleSize);
                                 if (!it.getIsDir())
                                 {
                                     if (!DragFlag)
@@ -2094,16 +2072,12 @@ namespace ColorfulDiskCleanDeskTop
                 else
                 {
                     String nameStr;
-                    String showSize;
-                    double doubleSize;
                     
                     foreach (Item it in temp)
                     {
                         nameStr = it.getRePath().Substring(1, it.getRePath().Length - 1);
                         if (name == nameStr)
                         {
-                            doubleSize = it.getSize();
-                            showSize = sizesToString(doubleSize);
                             if (!it.getIsDir())
                             {
                                 if (!DragFlag)
