@@ -152,12 +152,12 @@ namespace ColorfulDiskCleanDeskTop
         /// </summary>
         private void iniTree()
         {
-            double rootFloderSize = 0;
+            double rootFolderSize = 0;
             //主要的加载函数
-            rootFloderSize=createItemTree(Rootfolder, RootItem, 0);
+            rootFolderSize=createItemTree(Rootfolder, RootItem, 0);
             // The root size is the total of the whole tree, and every child's share is measured
             // against it.
-            RootItem.setSize(rootFloderSize);
+            RootItem.setSize(rootFolderSize);
 
         }
         /// <summary>
@@ -166,10 +166,10 @@ namespace ColorfulDiskCleanDeskTop
         private void refresh()
         {
             this.showScanFolderName.Visibility = System.Windows.Visibility.Collapsed;
-            double topSize = 0;
+            double innerRadius = 0;
             double radius = 40;
             // An inner radius of 0 draws the root as a solid disc of radius 40 in the centre.
-            drawEllipse(topSize, radius, Colors.Black, RootItem);
+            drawEllipse(innerRadius, radius, Colors.Black, RootItem);
             createTextBlock(RootItem.getSize());
             drawAllOfRootFolder(0, RootItem);
             this.HDD.Visibility = System.Windows.Visibility.Visible;
@@ -195,9 +195,9 @@ namespace ColorfulDiskCleanDeskTop
                     double size = temp.getSize();
                     String sizeString = sizesToString(size);
                     String str = temp.getRePath();
-                    int path = str.LastIndexOf("\\");
-                    int lenth = temp.getRePath().Length;
-                    str = temp.getRePath().Substring(path + 1, lenth - path - 1);
+                    int index = str.LastIndexOf("\\");
+                    int length = temp.getRePath().Length;
+                    str = temp.getRePath().Substring(index + 1, length - index - 1);
                    
                     items.Add(temp);
                     viewItem.Name = str;
@@ -417,9 +417,9 @@ namespace ColorfulDiskCleanDeskTop
                     item.setLayersCount(count);
                     item.setRePath(dirName);
                     item.setColor(0x00, 0xe3, 0xc0);
-                    double doubleSize2 = createItemTree(dir, item, count + 1);
-                    doubleSize += doubleSize2;
-                    item.setSize(doubleSize2);
+                    double dirSize = createItemTree(dir, item, count + 1);
+                    doubleSize += dirSize;
+                    item.setSize(dirSize);
 
                 }
 
@@ -748,7 +748,7 @@ namespace ColorfulDiskCleanDeskTop
 
             // The sweep in degrees, taken before conversion to radians, decides IsLargeArc: a
             // sweep of 180 or more must go the long way round.
-            double intValue = angleTwo - angleOne;
+            double sweepAngle = angleTwo - angleOne;
             angleOne = (Math.PI * angleOne) / 180;
             angleTwo = (Math.PI * angleTwo) / 180;
 
@@ -776,7 +776,7 @@ namespace ColorfulDiskCleanDeskTop
             ArcSegment arcRTOSegment = new ArcSegment();
             arcRTOSegment.Size = new Size(radiusTwo, radiusTwo);
             arcRTOSegment.SweepDirection = SweepDirection.Clockwise;
-            if (intValue >= 180)
+            if (sweepAngle >= 180)
             {
                 arcRTOSegment.IsLargeArc = true;
             }
@@ -788,7 +788,7 @@ namespace ColorfulDiskCleanDeskTop
             ArcSegment arcROPSegment = new ArcSegment();
             arcROPSegment.Size = new Size(radiusOne, radiusOne);
             arcROPSegment.SweepDirection = SweepDirection.Counterclockwise;
-            if (intValue >= 180)
+            if (sweepAngle >= 180)
             {
                 arcROPSegment.IsLargeArc = true;
             }
@@ -1370,7 +1370,7 @@ namespace ColorfulDiskCleanDeskTop
         public void addItemToTree(Item item)
         {
             Item newValue = item;
-            double intSize = newValue.getSize();
+            double addSize = newValue.getSize();
             // Skipped when the item is already a child, so its size is never added to the
             // ancestors twice.
             if (false == item.getparent().getChildren().Contains(item))
@@ -1391,7 +1391,7 @@ namespace ColorfulDiskCleanDeskTop
                 // MB root gives 25 MB and 105 MB.
                 while (newValue != RootItem)
                 {
-                    newValue.getparent().setSize(newValue.getparent().getSize() + intSize);
+                    newValue.getparent().setSize(newValue.getparent().getSize() + addSize);
                     newValue = newValue.getparent();
                 }
             }
@@ -1516,9 +1516,9 @@ namespace ColorfulDiskCleanDeskTop
                             String str = temp.getRePath();
                             // List names are the text after the last backslash of the relative
                             // path, so "\report.pdf" shows as "report.pdf".
-                            int path = str.LastIndexOf("\\");
-                            int lenth = temp.getRePath().Length;
-                            str = temp.getRePath().Substring(path + 1, lenth - path - 1);
+                            int index = str.LastIndexOf("\\");
+                            int length = temp.getRePath().Length;
+                            str = temp.getRePath().Substring(index + 1, length - index - 1);
                             viewItem viewItem = new viewItem();
                             viewItem.Name = str;
                             viewItem.Size = sizeString;
@@ -1561,9 +1561,9 @@ namespace ColorfulDiskCleanDeskTop
             }
             showFolderFullName.DataContext = null;
             showFolderFullName.DataContext = showItemFullPath.Text;
-            double angleStart = 0;//draw start angle first
+            double innerRadius = 0;
             double radius = 40;//draw firstradius now
-            drawEllipse(angleStart, radius, Colors.Black, item);
+            drawEllipse(innerRadius, radius, Colors.Black, item);
             double size = item.getSize();
             createTextBlock(size);
             // The shown folder always spans the full circle here, whatever slice it had one level
